@@ -672,6 +672,39 @@ namespace QuadeRo
             
         }
 
+        public void refreshNewVisit()
+        {
+            pVisitComplaints.Text = "";
+            pVisitPulse.Text = "";
+            pVisitBP.Text = "";
+            pVisitTemperature.Text = "";
+            pVisitdiagnosis.Text = "";
+            pVisitExam.Text = "";
+            pVisitPlan.Text = "";
+            pVisitProgressBar.Value = 0;
+            lblProgressScore.Text = "";
+            patientFees.Value = 0;
+            labsList.Items.Clear();
+            medsList.Items.Clear();
+            VisitBO.test.Clear();
+            VisitBO.meds.Clear();
+
+            pVisitComplaints.ReadOnly = false;
+            pVisitPulse.ReadOnly = false;
+            pVisitBP.ReadOnly = false;
+            pVisitTemperature.ReadOnly = false;
+            pVisitdiagnosis.ReadOnly = false;
+            pVisitExam.ReadOnly = false;
+            pVisitPlan.ReadOnly = false;
+            pVisitProgressBar.Enabled = true;
+            patientFees.ReadOnly = false;
+            btnAddResult.Enabled = true;
+            btnAddNewInvestigation.Enabled = true;
+            btnPrescribeMed.Enabled = true;
+            btnAddNewMed.Enabled = true;
+            btnSaveFollowUp.Enabled = true;
+        }
+
         public void viewPatientDetails(String id)
         {
             personalDetails.Show();
@@ -695,7 +728,7 @@ namespace QuadeRo
                 this.pQualification_new.SelectedItem = patBO.qualification;
                 this.pHeight_new.Value = (decimal)patBO.height;
                 this.pWeight_new.Value = (decimal)patBO.weight;
-                this.pBloodGroup_new.SelectedText = patBO.bloodGroup;
+                this.pBloodGroup_new.SelectedItem = patBO.bloodGroup;
                 this.pnameTextBox_new.ReadOnly = true;
                 this.pgenderComboBox_new.Enabled = false;
                 this.pPlace_new.ReadOnly = true;
@@ -894,6 +927,13 @@ namespace QuadeRo
         {
             if(!viewFlag)
             refreshNewPatientForm();
+        }
+
+        private void tabPane_Selected(object sender, TabControlEventArgs e)
+        {
+            //Mono raises a tab page's Enter on every focus change inside it, so the page's refresh follows its selection
+            if (e.TabPage == newPatient)
+                newPatient_Enter(sender, e);
         }
 
         private void btnContinue_Click(object sender, EventArgs e)

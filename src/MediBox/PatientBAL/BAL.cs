@@ -327,6 +327,8 @@ namespace QuadeRo.PatientBAL
                 SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
                 SQLiteDataReader sqlWriter2 = oCnn.returnDataReader(query2);
                 SQLiteDataReader sqlWriter3 = oCnn.returnDataReader(query3);
+                sqlWriter.Read();
+                sqlWriter2.Read();
 
                 oPatient.patientID = int.Parse(id);
                 oPatient.userID = int.Parse(sqlWriter[1].ToString());
@@ -644,13 +646,13 @@ namespace QuadeRo.PatientBAL
 
                 SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
 
-                if (sqlWriter.HasRows)
+                if (sqlWriter.Read())
                 {
 
                     query = "select uid,utype_id from users where uid = " + sqlWriter[0] + " and password = '" + escapeValue(password) + "';";
 
                     sqlWriter = oCnn.returnDataReader(query);
-                    if (sqlWriter.HasRows)
+                    if (sqlWriter.Read())
                     {
                         arr[0] = 1;
                         arr[1] = int.Parse(sqlWriter[0].ToString());
@@ -694,7 +696,7 @@ namespace QuadeRo.PatientBAL
 
                 SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
 
-                if (sqlWriter.HasRows)
+                if (sqlWriter.Read())
                 {
                     UserBO.uid = int.Parse(sqlWriter[0].ToString());
                     UserBO.utype = int.Parse(sqlWriter[1].ToString());
@@ -728,7 +730,7 @@ namespace QuadeRo.PatientBAL
                 SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
                 
 
-                if (sqlWriter.HasRows)
+                if (sqlWriter.Read())
                 {
                     UserBO.securityQuest = sqlWriter[0].ToString();
                     UserBO.securityAns = sqlWriter[1].ToString();
@@ -755,7 +757,7 @@ namespace QuadeRo.PatientBAL
                 SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
 
 
-                if (sqlWriter.HasRows)
+                if (sqlWriter.Read())
                 {
                     return sqlWriter[0].ToString();
                 }
@@ -848,7 +850,7 @@ namespace QuadeRo.PatientBAL
             try
             {
                 SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                if (sqlWriter.HasRows)
+                if (sqlWriter.Read())
                 {
                     aryList.Add(sqlWriter[0].ToString());
                     aryList.Add(sqlWriter[1].ToString());
@@ -1138,6 +1140,7 @@ namespace QuadeRo.PatientBAL
             try
             {
                 SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
+                sqlWriter.Read();
                 return sqlWriter[0].ToString();
             
             }

@@ -1,0 +1,14 @@
+CREATE TABLE users (uid INTEGER PRIMARY KEY, username TEXT, password TEXT, utype_id INTEGER, name TEXT, security_question TEXT, security_answer TEXT, isfirsttime TEXT);
+CREATE TABLE clinic_details (id INTEGER PRIMARY KEY, clinic_name TEXT, address TEXT);
+CREATE TABLE patient_personal (pid INTEGER PRIMARY KEY, uid INTEGER, name TEXT, gender TEXT, landlineno TEXT, mobileno TEXT, qualification TEXT, occupation TEXT, weight REAL, height REAL, blood_group TEXT, birth TEXT);
+CREATE TABLE address (aid INTEGER PRIMARY KEY, pid INTEGER, address_desc TEXT, place TEXT, state TEXT, country TEXT);
+CREATE TABLE past_history (phid INTEGER PRIMARY KEY, pid INTEGER, description TEXT);
+CREATE TABLE visits (date_id INTEGER PRIMARY KEY, pid INTEGER, visit_date TEXT, uid INTEGER, diagnosis TEXT, examination TEXT, plan TEXT, progress INTEGER, fee REAL, pulse TEXT, bloodpressure TEXT, temperature TEXT, complaints TEXT, dischargeTo TEXT, dischargeCoveringNote TEXT, dischargeEndNote TEXT);
+CREATE TABLE tests (tid INTEGER PRIMARY KEY, test_name TEXT);
+CREATE TABLE labs (date_id INTEGER, tid INTEGER, value TEXT);
+CREATE TABLE medicine_description (mdid INTEGER PRIMARY KEY, medicine_name TEXT);
+CREATE TABLE meds (date_id INTEGER, mdid INTEGER, frequency TEXT);
+CREATE TABLE appointments (patient_id INTEGER, date TEXT, time TEXT, comment TEXT, cancelStatus TEXT DEFAULT 'false');
+INSERT INTO users VALUES (1, 'doctor', 'doctor', 1, 'Doctor', 'Name of your first school?', 'school', 'Y');
+INSERT INTO users VALUES (2, 'tuser', '30', 2, '', '', '', 'N');
+INSERT INTO clinic_details VALUES (1, 'My Clinic', 'Clinic address');
