@@ -20,6 +20,9 @@ namespace QuadeRo.Tests
         //The texts of the message boxes that came up, each answered Yes or OK.
         protected readonly List<string> messages = new List<string>();
 
+        //How the next dialogs that come up are answered, in turn.
+        protected readonly Queue<Action<Form>> dialogs = new Queue<Action<Form>>();
+
         static Clinic()
         {
             //Mono finds the native SQLite through the dllmap's folder, taken from the current folder
@@ -40,6 +43,8 @@ namespace QuadeRo.Tests
                     messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
                     box.DialogResult = DialogResult.Yes;
                 }
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name != "MessageBoxForm").ToList())
+                    dialogs.Dequeue()(dialog);
             };
             answerer.Start();
             UserBO.numOfUses = Program.licenceState();

@@ -364,6 +364,7 @@ namespace QuadeRo
             this.btnEditNewPatient.Location = new Point(480, 140);
             this.btnEditNewPatient.Size = new Size(80, 26);
             this.btnEditNewPatient.Text = "Edit";
+            this.btnEditNewPatient.Click += new System.EventHandler(this.btnEditNewPatient_Click);
             this.btnContinue.Location = new Point(570, 140);
             this.btnContinue.Size = new Size(120, 26);
             this.btnContinue.Text = "Continue to Visit";
@@ -444,9 +445,11 @@ namespace QuadeRo
             this.btnAddResult.Location = new Point(470, 236);
             this.btnAddResult.Size = new Size(120, 24);
             this.btnAddResult.Text = "Add Result";
+            this.btnAddResult.Click += new System.EventHandler(this.btnAddResult_Click);
             this.btnAddNewInvestigation.Location = new Point(470, 266);
             this.btnAddNewInvestigation.Size = new Size(120, 24);
             this.btnAddNewInvestigation.Text = "New Investigation";
+            this.btnAddNewInvestigation.Click += new System.EventHandler(this.btnAddNewInvestigation_Click);
             this.label66.Location = new Point(10, 327);
             this.label66.Size = new Size(90, 20);
             this.label66.Text = "Medicines";
@@ -456,9 +459,11 @@ namespace QuadeRo
             this.btnPrescribeMed.Location = new Point(470, 324);
             this.btnPrescribeMed.Size = new Size(120, 24);
             this.btnPrescribeMed.Text = "Prescribe";
+            this.btnPrescribeMed.Click += new System.EventHandler(this.btnPrescribeMed_Click);
             this.btnAddNewMed.Location = new Point(470, 354);
             this.btnAddNewMed.Size = new Size(120, 24);
             this.btnAddNewMed.Text = "New Medicine";
+            this.btnAddNewMed.Click += new System.EventHandler(this.btnAddNewMed_Click);
             this.label67.Location = new Point(10, 415);
             this.label67.Size = new Size(90, 20);
             this.label67.Text = "Plan";
@@ -470,6 +475,7 @@ namespace QuadeRo
             this.pVisitProgressBar.Location = new Point(100, 470);
             this.pVisitProgressBar.Size = new Size(250, 45);
             this.pVisitProgressBar.Maximum = 10;
+            this.pVisitProgressBar.ValueChanged += new System.EventHandler(this.pVisitProgressBar_ValueChanged);
             this.lblProgressScore.Location = new Point(360, 474);
             this.lblProgressScore.Size = new Size(40, 20);
             this.label70.Location = new Point(10, 524);
@@ -495,6 +501,7 @@ namespace QuadeRo
             this.btnPrintDischarge.Text = "Discharge Summary";
             this.visitsList.Location = new Point(620, 60);
             this.visitsList.Size = new Size(140, 290);
+            this.visitsList.SelectedIndexChanged += new System.EventHandler(this.visitsList_SelectedIndexChanged);
             this.viewDetails.Location = new Point(620, 14);
             this.viewDetails.Size = new Size(140, 20);
             this.viewDetails.Text = "Personal Details";
@@ -506,9 +513,11 @@ namespace QuadeRo
             this.btnAddNewVisit.Location = new Point(620, 360);
             this.btnAddNewVisit.Size = new Size(140, 26);
             this.btnAddNewVisit.Text = "New Visit";
+            this.btnAddNewVisit.Click += new System.EventHandler(this.btnAddNewVisit_Click);
             this.btnSaveFollowUp.Location = new Point(620, 392);
             this.btnSaveFollowUp.Size = new Size(140, 26);
             this.btnSaveFollowUp.Text = "Save Visit";
+            this.btnSaveFollowUp.Click += new System.EventHandler(this.btnSaveFollowUp_Click);
             this.reports.Text = "Reports";
             this.reports.Controls.Add(this.label14);
             this.reports.Controls.Add(this.comboGraphType);

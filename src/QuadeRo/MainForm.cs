@@ -688,21 +688,27 @@ namespace QuadeRo
             medsList.Items.Clear();
             VisitBO.test.Clear();
             VisitBO.meds.Clear();
+            saveSuccess.Text = "";
+            setVisitReadOnly(false);
+        }
 
-            pVisitComplaints.ReadOnly = false;
-            pVisitPulse.ReadOnly = false;
-            pVisitBP.ReadOnly = false;
-            pVisitTemperature.ReadOnly = false;
-            pVisitdiagnosis.ReadOnly = false;
-            pVisitExam.ReadOnly = false;
-            pVisitPlan.ReadOnly = false;
-            pVisitProgressBar.Enabled = true;
-            patientFees.ReadOnly = false;
-            btnAddResult.Enabled = true;
-            btnAddNewInvestigation.Enabled = true;
-            btnPrescribeMed.Enabled = true;
-            btnAddNewMed.Enabled = true;
-            btnSaveFollowUp.Enabled = true;
+        //A past visit is only viewed; a new one is written
+        private void setVisitReadOnly(bool readOnly)
+        {
+            pVisitComplaints.ReadOnly = readOnly;
+            pVisitPulse.ReadOnly = readOnly;
+            pVisitBP.ReadOnly = readOnly;
+            pVisitTemperature.ReadOnly = readOnly;
+            pVisitdiagnosis.ReadOnly = readOnly;
+            pVisitExam.ReadOnly = readOnly;
+            pVisitPlan.ReadOnly = readOnly;
+            pVisitProgressBar.Enabled = !readOnly;
+            patientFees.ReadOnly = readOnly;
+            btnAddResult.Enabled = !readOnly;
+            btnAddNewInvestigation.Enabled = !readOnly;
+            btnPrescribeMed.Enabled = !readOnly;
+            btnAddNewMed.Enabled = !readOnly;
+            btnSaveFollowUp.Enabled = !readOnly;
         }
 
         public void viewPatientDetails(String id)
@@ -759,7 +765,7 @@ namespace QuadeRo
             alVisitList = new ArrayList();
             alVisit_dates = new ArrayList();
             alVisit_ids = new ArrayList();
-            ListBox.ObjectCollection loc = new ListBox.ObjectCollection(this.visitsList);
+            ListBox.ObjectCollection loc = this.visitsList.Items;
             personalDetails.Hide();
             medicalDetails.Hide();
             this.btnNewPatientSave.Hide();
@@ -792,6 +798,138 @@ namespace QuadeRo
                 VisitBO.meds.Clear();
            
         }
+        private void visitsList_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (visitsList.SelectedIndex < 0)
+                return;
+            BAL.loadVisitDetails(int.Parse(alVisit_ids[visitsList.SelectedIndex].ToString()));
+            this.lblPatientName.Text = "ID:" + patBO.patientID + "        NAME : " + patBO.name + "    " + VisitBO.visitDate;
+            pVisitComplaints.Text = VisitBO.complaints;
+            pVisitPulse.Text = VisitBO.pulse;
+            pVisitBP.Text = VisitBO.bp;
+            pVisitTemperature.Text = VisitBO.temp;
+            pVisitdiagnosis.Text = VisitBO.diagnosis;
+            pVisitExam.Text = VisitBO.examination;
+            pVisitPlan.Text = VisitBO.plan;
+            pVisitProgressBar.Value = VisitBO.progressScore;
+            patientFees.Value = (decimal)VisitBO.fees;
+            labsList.Items.Clear();
+            medsList.Items.Clear();
+            foreach (string test in VisitBO.test)
+                labsList.Items.Add(test.Split(new char[] { ':' }, 2)[1]);
+            foreach (string med in VisitBO.meds)
+                medsList.Items.Add(med.Split(new char[] { ':' }, 2)[1]);
+            saveSuccess.Text = "";
+            setVisitReadOnly(true);
+        }
+
+        private void btnAddNewVisit_Click(object sender, EventArgs e)
+        {
+            this.refreshNewVisit();
+            this.loadVisitDetails();
+        }
+
+        private void btnSaveFollowUp_Click(object sender, EventArgs e)
+        {
+            VisitBO.visitDate = DateTime.Today.Day + "-" + DateTime.Today.Month + "-" + DateTime.Today.Year;
+            VisitBO.complaints = pVisitComplaints.Text;
+            VisitBO.pulse = pVisitPulse.Text;
+            VisitBO.bp = pVisitBP.Text;
+            VisitBO.temp = pVisitTemperature.Text;
+            VisitBO.diagnosis = pVisitdiagnosis.Text;
+            VisitBO.examination = pVisitExam.Text;
+            VisitBO.plan = pVisitPlan.Text;
+            VisitBO.progressScore = pVisitProgressBar.Value;
+            VisitBO.date_id = BAL.returnLatestVisitID();
+
+            if (BAL.insertNewVisit(patBO, (float)patientFees.Value))
+            {
+                foreach (string test in VisitBO.test)
+                    BAL.addEntityValue(true, int.Parse(test.Split(':')[0]), VisitBO.date_id, test.Split(new char[] { ':' }, 3)[2]);
+                foreach (string med in VisitBO.meds)
+                    BAL.addEntityValue(false, int.Parse(med.Split(':')[0]), VisitBO.date_id, med.Split(new char[] { ':' }, 3)[2]);
+
+                //The saved visit shows in the list of visits, read-only
+                this.loadVisitDetails();
+                visitsList.SelectedIndex = visitsList.Items.Count - 1;
+                saveSuccess.Text = "Visit Saved";
+            }
+            else
+                MessageBox.Show("Insertion Error : Please Contact Technical Support!");
+        }
+
+        private void pVisitProgressBar_ValueChanged(object sender, EventArgs e)
+        {
+            lblProgressScore.Text = pVisitProgressBar.Value.ToString();
+        }
+
+        //Adds an investigation's result or a medicine's dosage to the visit as "id:name:value"
+        private void addVisitEntity(bool lab)
+        {
+            EntityValueForm picker = new EntityValueForm(lab ? "Result" : "Dosage", lab ? BAL.loadTests() : BAL.loadMeds());
+            if (picker.ShowDialog(this) == DialogResult.OK && picker.entry() != null)
+            {
+                (lab ? VisitBO.test : VisitBO.meds).Add(picker.entry());
+                (lab ? labsList : medsList).Items.Add(picker.entry().Split(new char[] { ':' }, 2)[1]);
+            }
+        }
+
+        private void btnAddResult_Click(object sender, EventArgs e)
+        {
+            addVisitEntity(true);
+        }
+
+        private void btnPrescribeMed_Click(object sender, EventArgs e)
+        {
+            addVisitEntity(false);
+        }
+
+        //Adds a new investigation or medicine to the list to choose from
+        private void addNewEntityName(bool lab)
+        {
+            EntityValueForm newName = new EntityValueForm(lab ? "New Investigation" : "New Medicine", null);
+            if (newName.ShowDialog(this) != DialogResult.OK)
+                return;
+            string name = newName.value();
+            if (name == "")
+                MessageBox.Show("Please enter the name");
+            else if (BAL.checkDuplicateEntities(lab, name))
+                MessageBox.Show(name + " is already in the list");
+            else
+                BAL.addNewEntity(name, lab);
+        }
+
+        private void btnAddNewInvestigation_Click(object sender, EventArgs e)
+        {
+            addNewEntityName(true);
+        }
+
+        private void btnAddNewMed_Click(object sender, EventArgs e)
+        {
+            addNewEntityName(false);
+        }
+
+        private void btnEditNewPatient_Click(object sender, EventArgs e)
+        {
+            this.pnameTextBox_new.ReadOnly = false;
+            this.pgenderComboBox_new.Enabled = true;
+            this.pPlace_new.ReadOnly = false;
+            this.pAddress_new.ReadOnly = false;
+            this.pAddressState_new.ReadOnly = false;
+            this.pAddressCountry_new.ReadOnly = false;
+            this.pLandline_new.ReadOnly = false;
+            this.pMobile_new.ReadOnly = false;
+            this.pOccupation_new.ReadOnly = false;
+            this.pQualification_new.Enabled = true;
+            this.pHeight_new.ReadOnly = false;
+            this.pWeight_new.ReadOnly = false;
+            this.pBloodGroup_new.Enabled = true;
+            this.btnEditNewPatient.Hide();
+            this.btnContinue.Hide();
+            this.btnNewPatientSave.Show();
+            updateFlag = true;
+        }
+
         private void btnAddNewMed_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             tabPane.SelectTab(newPatient);
