@@ -43,7 +43,8 @@ namespace QuadeRo.Tests
                     messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
                     box.DialogResult = DialogResult.Yes;
                 }
-                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name != "MessageBoxForm").ToList())
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.GetType().Name != "MessageBoxForm");
+                if (dialog != null && dialogs.Count > 0)
                     dialogs.Dequeue()(dialog);
             };
             answerer.Start();

@@ -493,12 +493,15 @@ namespace QuadeRo
             this.btnViewProgressGraph.Location = new Point(10, 556);
             this.btnViewProgressGraph.Size = new Size(140, 26);
             this.btnViewProgressGraph.Text = "Progress Graph";
+            this.btnViewProgressGraph.Click += new System.EventHandler(this.btnViewProgressGraph_Click);
             this.btnPrintPrescription.Location = new Point(160, 556);
             this.btnPrintPrescription.Size = new Size(140, 26);
             this.btnPrintPrescription.Text = "Print Prescription";
+            this.btnPrintPrescription.Click += new System.EventHandler(this.btnPrintPrescription_Click);
             this.btnPrintDischarge.Location = new Point(310, 556);
             this.btnPrintDischarge.Size = new Size(140, 26);
             this.btnPrintDischarge.Text = "Discharge Summary";
+            this.btnPrintDischarge.Click += new System.EventHandler(this.btnPrintDischarge_Click);
             this.visitsList.Location = new Point(620, 60);
             this.visitsList.Size = new Size(140, 290);
             this.visitsList.SelectedIndexChanged += new System.EventHandler(this.visitsList_SelectedIndexChanged);
@@ -546,6 +549,7 @@ namespace QuadeRo
             this.btnShowGraph.Location = new Point(530, 10);
             this.btnShowGraph.Size = new Size(100, 26);
             this.btnShowGraph.Text = "Show Graph";
+            this.btnShowGraph.Click += new System.EventHandler(this.btnShowGraph_Click);
             this.pictureBox1.Location = new Point(8, 50);
             this.pictureBox1.Size = new Size(755, 550);
             this.pictureBox1.BackColor = Color.White;

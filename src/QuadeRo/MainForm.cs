@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
 using QuadeRo.PatientBAL;
@@ -23,6 +25,8 @@ namespace QuadeRo
         private System.Collections.ArrayList alVisit_ids;
 
         private System.Collections.ArrayList reportDetails;
+
+        private System.Collections.ArrayList printLines;
 
         private System.Windows.Forms.BindingSource testDataSetBindingSource;
 
@@ -907,6 +911,150 @@ namespace QuadeRo
         private void btnAddNewMed_Click(object sender, EventArgs e)
         {
             addNewEntityName(false);
+        }
+
+        private void btnViewProgressGraph_Click(object sender, EventArgs e)
+        {
+            ArrayList scores = BAL.returnProgressScores(patBO.patientID);
+            string[] visits = new string[scores.Count];
+            float[] values = new float[scores.Count];
+            for (int i = 0; i < scores.Count; i++)
+            {
+                visits[i] = "Visit " + (i + 1);
+                values[i] = float.Parse(scores[i].ToString());
+            }
+            Form progressGraph = new Form();
+            progressGraph.Text = "Progress : " + patBO.name;
+            progressGraph.ClientSize = new Size(640, 400);
+            progressGraph.BackgroundImage = drawGraph(640, 400, "Progress score of each visit", visits, values, false);
+            progressGraph.ShowDialog(this);
+        }
+
+        private void btnShowGraph_Click(object sender, EventArgs e)
+        {
+            reportDetails = BAL.returnReportDetails();
+            SortedDictionary<int, float> fees = sumFees(reportDetails, radioGraphFormatMonth.Checked);
+            string[] periods = new string[fees.Count];
+            int i = 0;
+            foreach (int period in fees.Keys)
+                periods[i++] = radioGraphFormatMonth.Checked ? period % 100 + "-" + period / 100 : period.ToString();
+            pictureBox1.Image = drawGraph(pictureBox1.Width, pictureBox1.Height, "Fees by " + (radioGraphFormatMonth.Checked ? "month" : "year"), periods, fees.Values.ToArray(), comboGraphType.SelectedItem.ToString() == "Bar Graph");
+        }
+
+        //Sums BAL.returnReportDetails' "pid:month-year:fees" lines by year*100+month, or by year
+        public static SortedDictionary<int, float> sumFees(ArrayList details, bool byMonth)
+        {
+            SortedDictionary<int, float> fees = new SortedDictionary<int, float>();
+            foreach (string detail in details)
+            {
+                if (detail == "none")
+                    continue;
+                string[] monthYear = detail.Split(':')[1].Split('-');
+                int period = byMonth ? int.Parse(monthYear[1]) * 100 + int.Parse(monthYear[0]) : int.Parse(monthYear[1]);
+                float fee;
+                fees.TryGetValue(period, out fee);
+                fees[period] = fee + float.Parse(detail.Split(':')[2]);
+            }
+            return fees;
+        }
+
+        //Draws values as bars, or as points joined by a line, over their labels
+        public static Bitmap drawGraph(int width, int height, string title, string[] labels, float[] values, bool bars)
+        {
+            Bitmap graph = new Bitmap(width, height);
+            using (Graphics g = Graphics.FromImage(graph))
+            {
+                g.Clear(Color.White);
+                g.DrawString(values.Length == 0 ? "Nothing to show" : title, Control.DefaultFont, Brushes.Black, 10, 10);
+                int left = 40, top = 50, bottom = height - 30;
+                g.DrawLine(Pens.Black, left, top, left, bottom);
+                g.DrawLine(Pens.Black, left, bottom, width - 10, bottom);
+                float max = values.Length == 0 ? 1 : Math.Max(values.Max(), 1);
+                float step = (width - 10 - left) / (float)Math.Max(values.Length, 1);
+                PointF previous = PointF.Empty;
+                for (int i = 0; i < values.Length; i++)
+                {
+                    PointF point = new PointF(left + step * i + step / 2, bottom - (bottom - top) * values[i] / max);
+                    if (bars)
+                        g.FillRectangle(Brushes.SteelBlue, point.X - step / 4, point.Y, step / 2, bottom - point.Y);
+                    else
+                    {
+                        g.FillEllipse(Brushes.SteelBlue, point.X - 4, point.Y - 4, 8, 8);
+                        if (i > 0)
+                            g.DrawLine(Pens.SteelBlue, previous, point);
+                        previous = point;
+                    }
+                    g.DrawString(values[i].ToString(), Control.DefaultFont, Brushes.Black, point.X - 10, point.Y - 18);
+                    g.DrawString(labels[i], Control.DefaultFont, Brushes.Black, point.X - 20, bottom + 5);
+                }
+            }
+            return graph;
+        }
+
+        //The clinic, the patient and the date, as a printed page begins
+        private ArrayList pageHeading(string date)
+        {
+            ArrayList lines = BAL.returnClinicDetails();
+            lines.Add("");
+            lines.Add("Patient : " + patBO.name + "    ID : " + patBO.patientID);
+            lines.Add("Date : " + date);
+            lines.Add("");
+            return lines;
+        }
+
+        public ArrayList prescriptionLines()
+        {
+            ArrayList lines = pageHeading(DateTime.Today.Day + "-" + DateTime.Today.Month + "-" + DateTime.Today.Year);
+            lines.Add("Rx");
+            foreach (string med in VisitBO.meds)
+                lines.Add(med.Split(':')[1] + " : " + med.Split(new char[] { ':' }, 3)[2]);
+            return lines;
+        }
+
+        public ArrayList dischargeLines()
+        {
+            ArrayList lines = pageHeading(VisitBO.visitDate);
+            lines.Add("DISCHARGE SUMMARY");
+            lines.Add("Diagnosis : " + VisitBO.diagnosis);
+            lines.Add("Discharged to : " + DischargeBO.dischargeTo);
+            lines.Add("");
+            lines.Add(DischargeBO.coveringNote);
+            lines.Add("");
+            lines.Add(DischargeBO.endNote);
+            return lines;
+        }
+
+        private void printPreview(ArrayList lines)
+        {
+            printLines = lines;
+            PrintDocument document = new PrintDocument();
+            document.PrintPage += new PrintPageEventHandler(this.printDocument_PrintPage);
+            PrintPreviewDialog preview = new PrintPreviewDialog();
+            preview.Document = document;
+            preview.Text = "Print Preview";
+            preview.ClientSize = new Size(700, 680);
+            preview.PrintPreviewControl.Zoom = 0.75;
+            preview.ShowDialog(this);
+        }
+
+        private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            Font font = new Font(FontFamily.GenericSansSerif, 12);
+            e.Graphics.DrawString(String.Join("\n", printLines.ToArray()), font, Brushes.Black, e.MarginBounds);
+        }
+
+        private void btnPrintPrescription_Click(object sender, EventArgs e)
+        {
+            printPreview(prescriptionLines());
+        }
+
+        private void btnPrintDischarge_Click(object sender, EventArgs e)
+        {
+            if (new DischargeForm().ShowDialog(this) == DialogResult.OK)
+            {
+                BAL.updateDischarge();
+                printPreview(dischargeLines());
+            }
         }
 
         private void btnEditNewPatient_Click(object sender, EventArgs e)
