@@ -582,10 +582,12 @@ namespace QuadeRo
             this.btnEditClinicDetails.Location = new Point(100, 150);
             this.btnEditClinicDetails.Size = new Size(80, 26);
             this.btnEditClinicDetails.Text = "Edit";
+            this.btnEditClinicDetails.Click += new System.EventHandler(this.btnEditClinicDetails_Click);
             this.btnSaveClinicDetails.Location = new Point(190, 150);
             this.btnSaveClinicDetails.Size = new Size(80, 26);
             this.btnSaveClinicDetails.Text = "Save";
             this.btnSaveClinicDetails.Enabled = false;
+            this.btnSaveClinicDetails.Click += new System.EventHandler(this.btnSaveClinicDetails_Click);
             this.groupBox1.Location = new Point(390, 8);
             this.groupBox1.Size = new Size(370, 190);
             this.groupBox1.Text = "Change Password";
@@ -610,9 +612,11 @@ namespace QuadeRo
             this.btnSavePassword.Location = new Point(130, 80);
             this.btnSavePassword.Size = new Size(80, 26);
             this.btnSavePassword.Text = "Save";
+            this.btnSavePassword.Click += new System.EventHandler(this.btnSavePassword_Click);
             this.btnCancelPasswordChange.Location = new Point(220, 80);
             this.btnCancelPasswordChange.Size = new Size(80, 26);
             this.btnCancelPasswordChange.Text = "Cancel";
+            this.btnCancelPasswordChange.Click += new System.EventHandler(this.btnCancelPasswordChange_Click);
             this.groupBox2.Location = new Point(8, 210);
             this.groupBox2.Size = new Size(752, 60);
             this.groupBox2.Text = "Backup to Folder";

@@ -1057,6 +1057,54 @@ namespace QuadeRo
             }
         }
 
+        private void showClinicDetails()
+        {
+            ArrayList clinicDetails = BAL.returnClinicDetails();
+            txtClinicName.Text = clinicDetails[0].ToString();
+            txtClinicAddress.Text = clinicDetails[1].ToString();
+            txtClinicName.ReadOnly = true;
+            txtClinicAddress.ReadOnly = true;
+            btnEditClinicDetails.Enabled = true;
+            btnSaveClinicDetails.Enabled = false;
+        }
+
+        private void btnEditClinicDetails_Click(object sender, EventArgs e)
+        {
+            txtClinicName.ReadOnly = false;
+            txtClinicAddress.ReadOnly = false;
+            btnEditClinicDetails.Enabled = false;
+            btnSaveClinicDetails.Enabled = true;
+        }
+
+        private void btnSaveClinicDetails_Click(object sender, EventArgs e)
+        {
+            ArrayList clinicDetails = new ArrayList();
+            clinicDetails.Add(txtClinicName.Text);
+            clinicDetails.Add(txtClinicAddress.Text);
+            BAL.updateClinicDetails(clinicDetails);
+            showClinicDetails();
+        }
+
+        private void btnSavePassword_Click(object sender, EventArgs e)
+        {
+            if (txtPasswordChange.Text == "")
+                MessageBox.Show("Please enter the new password");
+            else if (txtPasswordChange.Text != txtPasswordChangeConfirm.Text)
+                MessageBox.Show("The passwords do not match");
+            else
+            {
+                BAL.updatePassword(txtPasswordChange.Text);
+                MessageBox.Show("Password Changed");
+                btnCancelPasswordChange_Click(sender, e);
+            }
+        }
+
+        private void btnCancelPasswordChange_Click(object sender, EventArgs e)
+        {
+            txtPasswordChange.Clear();
+            txtPasswordChangeConfirm.Clear();
+        }
+
         private void btnEditNewPatient_Click(object sender, EventArgs e)
         {
             this.pnameTextBox_new.ReadOnly = false;
@@ -1220,6 +1268,8 @@ namespace QuadeRo
             //Mono raises a tab page's Enter on every focus change inside it, so the page's refresh follows its selection
             if (e.TabPage == newPatient)
                 newPatient_Enter(sender, e);
+            else if (e.TabPage == settings)
+                showClinicDetails();
         }
 
         private void btnContinue_Click(object sender, EventArgs e)

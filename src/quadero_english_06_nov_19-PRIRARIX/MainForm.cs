@@ -74,8 +74,8 @@ namespace QuadeRo
 		{
 			try
 			{
-				File.Copy("msoft.s3db", txtBackupPath.Text + @"\MedisoftData" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + DateTime.Now.Minute + ".bak", true);
-				MessageBox.Show("Backup created and saved at " + txtBackupPath.Text + @"\MedisoftData" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + DateTime.Now.Minute + ".bak");
+				File.Copy("msoft.s3db", txtBackupPath.Text + Path.DirectorySeparatorChar + "MedisoftData" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + DateTime.Now.Minute + ".bak", true);
+				MessageBox.Show("Backup created and saved at " + txtBackupPath.Text + Path.DirectorySeparatorChar + "MedisoftData" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + DateTime.Now.Minute + ".bak");
 
 				txtBackupPath.Clear();
 				btnSaveBackup.Enabled = false;
@@ -201,7 +201,7 @@ namespace QuadeRo
 
 			try
 			{
-				webBrowserHelp.Navigate(Application.StartupPath + @"\Help.htm");
+				webBrowserHelp.Navigate(Path.Combine(Application.StartupPath, "Help.htm"));
 			}
 			catch (Exception)
 			{
