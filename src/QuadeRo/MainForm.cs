@@ -1039,8 +1039,8 @@ namespace QuadeRo
 
         private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
-            Font font = new Font(FontFamily.GenericSansSerif, 12);
-            e.Graphics.DrawString(String.Join("\n", printLines.ToArray()), font, Brushes.Black, e.MarginBounds);
+            using (Font font = new Font(FontFamily.GenericSansSerif, 12))
+                e.Graphics.DrawString(String.Join("\n", printLines.ToArray()), font, Brushes.Black, e.MarginBounds);
         }
 
         private void btnPrintPrescription_Click(object sender, EventArgs e)
