@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,6 +17,7 @@ namespace QuadeRo.Tests
     {
         private readonly string home = Directory.GetCurrentDirectory();
         private readonly Timer answerer = new Timer { Interval = 50 };
+        private readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
         //The texts of the message boxes that came up, each answered Yes or OK.
         protected readonly List<string> messages = new List<string>();
@@ -54,6 +56,7 @@ namespace QuadeRo.Tests
         public void Dispose()
         {
             answerer.Dispose();
+            CultureInfo.CurrentCulture = culture;
             Directory.SetCurrentDirectory(home);
         }
 
@@ -85,7 +88,7 @@ namespace QuadeRo.Tests
             control<TextBox>(form, "pnameTextBox_new").Text = name;
             control<ComboBox>(form, "pgenderComboBox_new").SelectedIndex = 1;
             control<NumericUpDown>(form, "pHeight_new").Value = 160.5m;
-            control<NumericUpDown>(form, "pWeight_new").Value = 58;
+            control<NumericUpDown>(form, "pWeight_new").Value = 58.5m;
             click(form, "btnNewPatientSave_Click");
             return form;
         }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using QuadeRo.PatientBAL;
 using Xunit;
@@ -19,7 +20,7 @@ namespace QuadeRo.Tests
             click(form, "btnAddNewVisit_Click");
             control<TrackBar>(form, "pVisitProgressBar").Value = progress;
             control<RichTextBox>(form, "pVisitdiagnosis").Text = "viral fever";
-            control<NumericUpDown>(form, "patientFees").Value = 100;
+            control<NumericUpDown>(form, "patientFees").Value = 100.5m;
             click(form, "btnSaveFollowUp_Click");
         }
 
@@ -59,6 +60,8 @@ namespace QuadeRo.Tests
             Assert.Equal(new[] { 250f, 500f, 50f }, MainForm.sumFees(details, true).Values);
             Assert.Equal(new[] { 250f, 550f }, MainForm.sumFees(details, false).Values);
 
+            //where a comma separates the decimals
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             MainForm form = registerPatient("Asha Rao");
             click(form, "btnContinue_Click");
             recordVisit(form, 5);
@@ -71,6 +74,11 @@ namespace QuadeRo.Tests
             Assert.Equal(50, top(bars, 392));
             Assert.Equal(bars.Height, top(bars, 45));
             Assert.Equal(46, top(line, 392));
+
+            //each visit's fee falls in its own month
+            VisitBO.visitDate = "5-1-2025";
+            BAL.insertNewVisit(BAL.loadPatientDetails("1"), 50);
+            Assert.Equal(new[] { 50f, 100.5f }, MainForm.sumFees(BAL.returnReportDetails(), true).Values);
         }
 
         [Fact]

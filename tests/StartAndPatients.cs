@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using QuadeRo.PatientBAL;
 using Xunit;
@@ -46,10 +47,12 @@ namespace QuadeRo.Tests
         [Fact]
         public void registersAPatientAndRefusesAnImproperName()
         {
-            registerPatient("Asha Rao");
+            //where a comma separates the decimals
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            registerPatient("Asha D'Souza");
             Assert.Contains("New Patient Inserted", messages);
             PatientBO patient = BAL.loadPatientDetails("1");
-            Assert.Equal("ASHA RAO", patient.name);
+            Assert.Equal("ASHA D'SOUZA", patient.name);
             Assert.Equal('F', patient.gender);
             Assert.Equal(160.5f, patient.height);
             Assert.Equal(2, BAL.returnLatestPID());
@@ -99,6 +102,11 @@ namespace QuadeRo.Tests
             click(appointments, "btnCancelAppointment_Click");
             Assert.Empty(listed.Items);
             Assert.Empty(BAL.returnAppointmentsList(today()));
+
+            //the line that says there are none opens no patient
+            form = new MainForm();
+            control<ListBox>(form, "todaysAppointments").SelectedIndex = 0;
+            Assert.Equal("", control<TextBox>(form, "pnameTextBox_new").Text);
         }
 
         [Fact]

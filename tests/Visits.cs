@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using QuadeRo.PatientBAL;
@@ -22,6 +23,8 @@ namespace QuadeRo.Tests
         [Fact]
         public void editsAPatientAndReopensItWithTheEdit()
         {
+            //where a comma separates the decimals
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             MainForm form = registerPatient("Asha Rao");
             click(form, "btnEditNewPatient_Click");
             Assert.False(control<TextBox>(form, "pnameTextBox_new").ReadOnly);
@@ -35,6 +38,22 @@ namespace QuadeRo.Tests
             Assert.Equal("ASHA R RAO", control<TextBox>(reopened, "pnameTextBox_new").Text);
             Assert.Equal("B+", control<ComboBox>(reopened, "pBloodGroup_new").SelectedItem);
             Assert.Equal(2, BAL.returnLatestPID());
+
+            //the patient's details seen from a visit can be edited, not saved again as a new patient
+            reopened.Show();
+            control<TabControl>(reopened, "tabPane").SelectedTab = control<TabPage>(reopened, "newPatient");
+            click(reopened, "btnContinue_Click");
+            call(reopened, "viewDetails_LinkClicked", null, null);
+            Assert.True(control<Button>(reopened, "btnEditNewPatient").Visible);
+            Assert.False(control<Button>(reopened, "btnNewPatientSave").Visible);
+
+            //an edit left unsaved for a new patient
+            click(reopened, "btnEditNewPatient_Click");
+            call(reopened, "btnAddNewMed_LinkClicked", null, null);
+            control<TextBox>(reopened, "pnameTextBox_new").Text = "Ravi Kumar";
+            click(reopened, "btnNewPatientSave_Click");
+            Assert.Equal("RAVI KUMAR", BAL.loadPatientDetails("2").name);
+            reopened.Close();
         }
 
         [Fact]

@@ -642,6 +642,7 @@ namespace QuadeRo
             this.pBloodGroup_new.Enabled = true;
 
             this.btnSaveFollowUp.Enabled = true;
+            updateFlag = false;
 
             labsList.Items.Clear();
             medsList.Items.Clear();
@@ -1200,21 +1201,21 @@ namespace QuadeRo
         {
             patBO = new PatientBO();
             patBO.patientID = int.Parse(pidTextBox_new.Text.ToString());
-            patBO.name = pnameTextBox_new.Text.ToUpper().Replace("'","''");
+            patBO.name = pnameTextBox_new.Text.ToUpper();
             if (patBO.name == "" || patBO.name.Contains("%") || patBO.name.Contains("!"))
                 MessageBox.Show("Please enter the proper name of the patient");
             else
             {
                 patBO.gender = (char)pgenderComboBox_new.SelectedItem.ToString().ToCharArray().GetValue(0);
                 patBO.DOB = pdobDateTimePicker_new.Value.Day + "-" + pdobDateTimePicker_new.Value.Month + "-" + pdobDateTimePicker_new.Value.Year;
-                patBO.address_desc = pAddress_new.Text.Replace("'", "''");
-                patBO.place = pPlace_new.Text.Replace("'", "''");
-                patBO.state = pAddressState_new.Text.Replace("'", "''");
-                patBO.country = pAddressCountry_new.Text.Replace("'", "''");
-                patBO.landlineNo = pLandline_new.Text.Replace("'", "''");
-                patBO.mobileNo = pMobile_new.Text.Replace("'", "''");
-                patBO.occupation = pOccupation_new.Text.Replace("'", "''");
-                patBO.qualification = pQualification_new.SelectedItem.ToString().Replace("'", "''");
+                patBO.address_desc = pAddress_new.Text;
+                patBO.place = pPlace_new.Text;
+                patBO.state = pAddressState_new.Text;
+                patBO.country = pAddressCountry_new.Text;
+                patBO.landlineNo = pLandline_new.Text;
+                patBO.mobileNo = pMobile_new.Text;
+                patBO.occupation = pOccupation_new.Text;
+                patBO.qualification = pQualification_new.SelectedItem.ToString();
                 patBO.height = float.Parse(pHeight_new.Value.ToString());
                 patBO.weight = float.Parse(pWeight_new.Value.ToString());
                 patBO.bloodGroup = pBloodGroup_new.SelectedItem.ToString();
@@ -1286,7 +1287,7 @@ namespace QuadeRo
         {
             personalDetails.Visible = true;
             medicalDetails.Visible = true;
-            this.btnNewPatientSave.Visible = true;
+            this.btnNewPatientSave.Visible = false;
             caseTaking.Hide();
             btnSaveFollowUp.Hide();
             this.btnEditNewPatient.Visible = true;

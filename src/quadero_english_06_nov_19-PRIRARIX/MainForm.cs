@@ -276,7 +276,7 @@ namespace QuadeRo
 
 		private void todaysAppointments_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (todaysAppointments.SelectedItem != null)
+			if (todaysAppointments.SelectedItem != null && todaysAppointments.SelectedItem.ToString() != "NO APPOINTMENTS MADE FOR TODAY")
 			{
 				patBO = new PatientBO();
 			

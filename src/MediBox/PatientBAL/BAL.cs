@@ -5,6 +5,7 @@ using System.Data.SQLite;
 using System.Windows.Forms;
 using System.Collections;
 using System.Data;
+using System.Globalization;
 
 namespace QuadeRo.PatientBAL
 {
@@ -270,8 +271,8 @@ namespace QuadeRo.PatientBAL
             DatabaseConnection oCnn = new DatabaseConnection();
 
             string query = "insert into patient_personal(uid,name,gender,landlineno,mobileno,qualification,occupation,weight,height,blood_group,birth) values(2,'" + oPatient.name.Replace("'","''") + "',";
-            query = query + "'" + oPatient.gender + "','" + escapeValue(oPatient.landlineNo) + "','" + escapeValue(oPatient.mobileNo) + "','" + escapeValue(oPatient.qualification) + "','" + escapeValue(oPatient.occupation) + "'," + oPatient.weight + ",";
-            query = query + oPatient.height + ",'" + escapeValue(oPatient.bloodGroup) + "','" + escapeValue(oPatient.DOB) + "');";
+            query = query + "'" + oPatient.gender + "','" + escapeValue(oPatient.landlineNo) + "','" + escapeValue(oPatient.mobileNo) + "','" + escapeValue(oPatient.qualification) + "','" + escapeValue(oPatient.occupation) + "'," + oPatient.weight.ToString(CultureInfo.InvariantCulture) + ",";
+            query = query + oPatient.height.ToString(CultureInfo.InvariantCulture) + ",'" + escapeValue(oPatient.bloodGroup) + "','" + escapeValue(oPatient.DOB) + "');";
 
             string query2 = "insert into address(pid,address_desc,place,state,country) values(" + returnLatestPID() + ",'" + escapeValue(oPatient.address_desc) + "','" + escapeValue(oPatient.place) + "','" + escapeValue(oPatient.state) + "','" + escapeValue(oPatient.country) + "');";
             
@@ -296,7 +297,7 @@ namespace QuadeRo.PatientBAL
             DatabaseConnection oCnn = new DatabaseConnection();
 
 
-            string query = "insert into visits(pid,visit_date,uid,diagnosis,examination,plan,progress,fee,pulse,bloodpressure,temperature,complaints) values(" + oPatient.patientID + ",'" + escapeValue(VisitBO.visitDate) + "',2,'" + escapeValue(VisitBO.diagnosis) + "','" + escapeValue(VisitBO.examination) + "','" + escapeValue(VisitBO.plan) + "'," + VisitBO.progressScore.ToString() + "," + fees + ", '" + escapeValue(VisitBO.pulse) + "','" + escapeValue(VisitBO.bp) + "','" + escapeValue(VisitBO.temp) + "','" + escapeValue(VisitBO.complaints) + "');";
+            string query = "insert into visits(pid,visit_date,uid,diagnosis,examination,plan,progress,fee,pulse,bloodpressure,temperature,complaints) values(" + oPatient.patientID + ",'" + escapeValue(VisitBO.visitDate) + "',2,'" + escapeValue(VisitBO.diagnosis) + "','" + escapeValue(VisitBO.examination) + "','" + escapeValue(VisitBO.plan) + "'," + VisitBO.progressScore.ToString() + "," + fees.ToString(CultureInfo.InvariantCulture) + ", '" + escapeValue(VisitBO.pulse) + "','" + escapeValue(VisitBO.bp) + "','" + escapeValue(VisitBO.temp) + "','" + escapeValue(VisitBO.complaints) + "');";
 
             try
             {
@@ -505,8 +506,8 @@ namespace QuadeRo.PatientBAL
 
             string query = "update patient_personal set name = '" + escapeValue(oPatient.name) + "',";
             query = query + "gender = '" + oPatient.gender + "',landlineno = '" + escapeValue(oPatient.landlineNo) + "',mobileno = '" + escapeValue(oPatient.mobileNo) + "',";
-            query = query + "qualification ='" + escapeValue(oPatient.qualification) + "',occupation='" + escapeValue(oPatient.occupation) + "',weight=" + oPatient.weight.ToString() + ",height=";
-            query = query + oPatient.height.ToString() + ",blood_group = '" + escapeValue(oPatient.bloodGroup) + "',birth='" + escapeValue(oPatient.DOB) + "'";
+            query = query + "qualification ='" + escapeValue(oPatient.qualification) + "',occupation='" + escapeValue(oPatient.occupation) + "',weight=" + oPatient.weight.ToString(CultureInfo.InvariantCulture) + ",height=";
+            query = query + oPatient.height.ToString(CultureInfo.InvariantCulture) + ",blood_group = '" + escapeValue(oPatient.bloodGroup) + "',birth='" + escapeValue(oPatient.DOB) + "'";
             query = query + " where pid=" + oPatient.patientID + ";";
 
             string query2 = "update address set address_desc = '" + escapeValue(oPatient.address_desc) + "',place='" + escapeValue(oPatient.place) + "',state='" + escapeValue(oPatient.state) + "',country='" + escapeValue(oPatient.country) + "'";
@@ -782,7 +783,7 @@ namespace QuadeRo.PatientBAL
 
             ArrayList al = new ArrayList();
 
-            query = "select pid,visit_date,SUM(fee) from visits GROUP BY pid;";
+            query = "select pid,visit_date,SUM(fee) from visits GROUP BY pid, visit_date;";
 
             try
             {
