@@ -49,7 +49,7 @@ namespace QuadeRo.Tests
 
             //an edit left unsaved for a new patient
             click(reopened, "btnEditNewPatient_Click");
-            call(reopened, "btnAddNewMed_LinkClicked", null, null);
+            call(reopened, "newpatientLinkLabel_LinkClicked", null, null);
             control<TextBox>(reopened, "pnameTextBox_new").Text = "Ravi Kumar";
             click(reopened, "btnNewPatientSave_Click");
             Assert.Equal("RAVI KUMAR", BAL.loadPatientDetails("2").name);

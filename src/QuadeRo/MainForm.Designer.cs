@@ -207,7 +207,7 @@ namespace QuadeRo
             this.newpatientLinkLabel.Location = new Point(460, 15);
             this.newpatientLinkLabel.Size = new Size(120, 20);
             this.newpatientLinkLabel.Text = "New Patient";
-            this.newpatientLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.btnAddNewMed_LinkClicked);
+            this.newpatientLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.newpatientLinkLabel_LinkClicked);
             this.dataGridViewSearch.Location = new Point(8, 45);
             this.dataGridViewSearch.Size = new Size(755, 555);
             this.dataGridViewSearch.AllowUserToAddRows = false;
@@ -512,7 +512,7 @@ namespace QuadeRo
             this.linknewPatient2.Location = new Point(620, 36);
             this.linknewPatient2.Size = new Size(140, 20);
             this.linknewPatient2.Text = "New Patient";
-            this.linknewPatient2.LinkClicked += new LinkLabelLinkClickedEventHandler(this.btnAddNewMed_LinkClicked);
+            this.linknewPatient2.LinkClicked += new LinkLabelLinkClickedEventHandler(this.newpatientLinkLabel_LinkClicked);
             this.btnAddNewVisit.Location = new Point(620, 360);
             this.btnAddNewVisit.Size = new Size(140, 26);
             this.btnAddNewVisit.Text = "New Visit";

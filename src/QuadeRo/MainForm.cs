@@ -1127,7 +1127,7 @@ namespace QuadeRo
             updateFlag = true;
         }
 
-        private void btnAddNewMed_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void newpatientLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             tabPane.SelectTab(newPatient);
             refreshNewPatientForm();

@@ -84,11 +84,11 @@ namespace QuadeRo.PatientBAL
             }
         }
 
-        public static bool checkDuplicateEntities(bool med, string name)
+        public static bool checkDuplicateEntities(bool lab, string name)
         {
             DatabaseConnection oCnn = new DatabaseConnection();
             string query;
-            if(!med)
+            if(!lab)
                 query = "select medicine_name from medicine_Description where medicine_name = '" + escapeValue(name) + "';";
             else
                 query = "select test_name from tests where test_name = '" + escapeValue(name) + "';";
