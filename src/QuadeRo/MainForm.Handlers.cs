@@ -114,9 +114,7 @@ namespace QuadeRo
 
 				try
 				{
-					String fileWithPath = txtFileNameImport.Text;
-
-					File.Copy("" + fileWithPath, "msoft.s3db", true);
+					File.Copy(txtFileNameImport.Text, "msoft.s3db", true);
 
 					BAL.updateName(UserBO.name);
 					BAL.updateUsername(UserBO.username);
@@ -240,8 +238,6 @@ namespace QuadeRo
 
 		private void medsList_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			int n = medsList.SelectedIndex;
-
 			if (medsList.SelectedItem != null)
 			{
 				MedsForm meds = new MedsForm(medsList.SelectedItem.ToString());

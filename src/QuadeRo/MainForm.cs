@@ -583,7 +583,7 @@ namespace QuadeRo
             //Refreshing today's appointments
             DateTime now = DateTime.Now;
             int pid;
-            string pname, pphonenumber, ptime;
+            string pname, ptime;
 
             
                 ArrayList todaysList = BAL.returnAppointmentsList(now.Day + "-" + now.Month + "-" + now.Year);
@@ -596,7 +596,6 @@ namespace QuadeRo
                         pid = int.Parse(todaysList[i].ToString().Split(',').GetValue(0).ToString());
                         pname = BAL.returnPatientName(pid);
                         ptime = todaysList[i].ToString().Split(',').GetValue(2).ToString();
-                        pphonenumber = todaysList[i].ToString().Split(',').GetValue(3).ToString();
                         todaysAppointments.Items.Add(pid + " : " + pname + " (" + ptime + ")");
                     }
 

@@ -199,8 +199,7 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                DataTable sqlWriter = oCnn.returnDataTable(query);
-                return sqlWriter;
+                return oCnn.returnDataTable(query);
             }
             catch (Exception exc)
             {
@@ -687,8 +686,6 @@ namespace QuadeRo.PatientBAL
         {
             DatabaseConnection oCnn = new DatabaseConnection();
             string query = "";
-
-            int[] arr = new int[3];
 
             query = "select uid,utype_id from users where username='" + escapeValue(username) + "';";
 
