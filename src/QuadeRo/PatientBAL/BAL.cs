@@ -62,14 +62,14 @@ namespace QuadeRo.PatientBAL
             string query = "select password from users where uid = '2' and username = 'tuser';";
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                if (sqlWriter.HasRows)
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
+                if (sqlReader.HasRows)
                 {
-                    while (sqlWriter.Read())
+                    while (sqlReader.Read())
                     {
-                        return int.Parse(sqlWriter[0].ToString());
+                        return int.Parse(sqlReader[0].ToString());
                     }
-                    return int.Parse(sqlWriter[0].ToString());
+                    return int.Parse(sqlReader[0].ToString());
                 }
                 return -1;
             }
@@ -94,8 +94,8 @@ namespace QuadeRo.PatientBAL
                 query = "select test_name from tests where test_name = '" + escapeValue(name) + "';";
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                if (sqlWriter.HasRows)
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
+                if (sqlReader.HasRows)
                     return true;
                 return false;
             }
@@ -116,14 +116,14 @@ namespace QuadeRo.PatientBAL
             string query = "select password from users where uid = '2' and username = 'luser';";
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                if (sqlWriter.HasRows)
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
+                if (sqlReader.HasRows)
                 {
-                    while (sqlWriter.Read())
+                    while (sqlReader.Read())
                     {
-                        return sqlWriter[0].ToString();
+                        return sqlReader[0].ToString();
                     }
-                    return sqlWriter[0].ToString();
+                    return sqlReader[0].ToString();
                 }
                 return "NONE";
             }
@@ -148,11 +148,11 @@ namespace QuadeRo.PatientBAL
                 query = "select isfirsttime from users where uid =1;";
                 try
                 {
-                    SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
+                    SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
 
-                    while (sqlWriter.Read())
+                    while (sqlReader.Read())
                     {
-                        if (((sqlWriter[0].ToString()) == "Y"))
+                        if (((sqlReader[0].ToString()) == "Y"))
                         {
                             return true;
                         }
@@ -221,10 +221,10 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                while (sqlWriter.Read())
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
+                while (sqlReader.Read())
                 {
-                    counter = int.Parse(sqlWriter[0].ToString());
+                    counter = int.Parse(sqlReader[0].ToString());
                 }
                 return counter + 1;
             }
@@ -247,10 +247,10 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                while (sqlWriter.Read())
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
+                while (sqlReader.Read())
                 {
-                    counter = int.Parse(sqlWriter[0].ToString());
+                    counter = int.Parse(sqlReader[0].ToString());
                 }
                 return counter + 1;
             }
@@ -324,28 +324,28 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                SQLiteDataReader sqlWriter2 = oCnn.returnDataReader(query2);
-                SQLiteDataReader sqlWriter3 = oCnn.returnDataReader(query3);
-                sqlWriter.Read();
-                sqlWriter2.Read();
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
+                SQLiteDataReader sqlReader2 = oCnn.returnDataReader(query2);
+                SQLiteDataReader sqlReader3 = oCnn.returnDataReader(query3);
+                sqlReader.Read();
+                sqlReader2.Read();
 
                 oPatient.patientID = int.Parse(id);
-                oPatient.userID = int.Parse(sqlWriter[1].ToString());
-                oPatient.name = (sqlWriter[2].ToString());
-                oPatient.gender = (sqlWriter[3].ToString().ToCharArray()[0]);
-                oPatient.landlineNo = sqlWriter[4].ToString();
-                oPatient.mobileNo = sqlWriter[5].ToString();
-                oPatient.qualification = sqlWriter[6].ToString();
-                oPatient.occupation = sqlWriter[7].ToString();
-                oPatient.weight = float.Parse(sqlWriter[8].ToString());
-                oPatient.height = float.Parse(sqlWriter[9].ToString());
-                oPatient.bloodGroup = sqlWriter[10].ToString();
-                oPatient.DOB = sqlWriter[11].ToString();
-                oPatient.address_desc = sqlWriter2[2].ToString();
-                oPatient.place = sqlWriter2[3].ToString();
-                oPatient.state = sqlWriter2[4].ToString();
-                oPatient.country = sqlWriter2[5].ToString();
+                oPatient.userID = int.Parse(sqlReader[1].ToString());
+                oPatient.name = (sqlReader[2].ToString());
+                oPatient.gender = (sqlReader[3].ToString().ToCharArray()[0]);
+                oPatient.landlineNo = sqlReader[4].ToString();
+                oPatient.mobileNo = sqlReader[5].ToString();
+                oPatient.qualification = sqlReader[6].ToString();
+                oPatient.occupation = sqlReader[7].ToString();
+                oPatient.weight = float.Parse(sqlReader[8].ToString());
+                oPatient.height = float.Parse(sqlReader[9].ToString());
+                oPatient.bloodGroup = sqlReader[10].ToString();
+                oPatient.DOB = sqlReader[11].ToString();
+                oPatient.address_desc = sqlReader2[2].ToString();
+                oPatient.place = sqlReader2[3].ToString();
+                oPatient.state = sqlReader2[4].ToString();
+                oPatient.country = sqlReader2[5].ToString();
 
                 return oPatient;
             }
@@ -369,17 +369,17 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
                 ArrayList mainAL = new ArrayList();
                 ArrayList aryList = new ArrayList();
                 ArrayList aryList2 = new ArrayList();
 
-                if (sqlWriter.HasRows)
+                if (sqlReader.HasRows)
                 {
-                    while (sqlWriter.Read())
+                    while (sqlReader.Read())
                     {
-                        aryList.Add(sqlWriter[1].ToString());
-                        aryList2.Add(sqlWriter[0].ToString());
+                        aryList.Add(sqlReader[1].ToString());
+                        aryList2.Add(sqlReader[0].ToString());
                     }
                 }
                 mainAL.Add(aryList);
@@ -404,14 +404,14 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
                 ArrayList scores = new ArrayList();
 
-                if (sqlWriter.HasRows)
+                if (sqlReader.HasRows)
                 {
-                    while (sqlWriter.Read())
+                    while (sqlReader.Read())
                     {
-                        scores.Add(sqlWriter[0].ToString());
+                        scores.Add(sqlReader[0].ToString());
                     }
                 }
 
@@ -438,49 +438,49 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                SQLiteDataReader sqlWriter2 = oCnn.returnDataReader(query2);
-                SQLiteDataReader sqlWriter3 = oCnn.returnDataReader(query3);
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
+                SQLiteDataReader sqlReader2 = oCnn.returnDataReader(query2);
+                SQLiteDataReader sqlReader3 = oCnn.returnDataReader(query3);
 
                 ArrayList arylst1 = new ArrayList();
                 ArrayList arylst2 = new ArrayList();
 
-                if (sqlWriter.HasRows)
+                if (sqlReader.HasRows)
                 {
-                    while (sqlWriter.Read())
+                    while (sqlReader.Read())
                     {
                         VisitBO.date_id = date_id;
-                        VisitBO.visitDate = sqlWriter[0].ToString();
-                        VisitBO.diagnosis = sqlWriter[1].ToString();
-                        VisitBO.examination = sqlWriter[2].ToString();
-                        VisitBO.plan = sqlWriter[3].ToString();
-                        VisitBO.pulse = sqlWriter[6].ToString();
-                        VisitBO.bp = sqlWriter[7].ToString();
-                        VisitBO.temp = sqlWriter[8].ToString();
-                        VisitBO.complaints = sqlWriter[9].ToString();
-                        VisitBO.progressScore = int.Parse(sqlWriter[4].ToString());
-                        VisitBO.fees = float.Parse("0" + sqlWriter[5].ToString());
-                        DischargeBO.dischargeTo = "" + sqlWriter[10].ToString();
-                        DischargeBO.coveringNote = "" + sqlWriter[11].ToString();
-                        DischargeBO.endNote = "" + sqlWriter[12].ToString();
+                        VisitBO.visitDate = sqlReader[0].ToString();
+                        VisitBO.diagnosis = sqlReader[1].ToString();
+                        VisitBO.examination = sqlReader[2].ToString();
+                        VisitBO.plan = sqlReader[3].ToString();
+                        VisitBO.pulse = sqlReader[6].ToString();
+                        VisitBO.bp = sqlReader[7].ToString();
+                        VisitBO.temp = sqlReader[8].ToString();
+                        VisitBO.complaints = sqlReader[9].ToString();
+                        VisitBO.progressScore = int.Parse(sqlReader[4].ToString());
+                        VisitBO.fees = float.Parse("0" + sqlReader[5].ToString());
+                        DischargeBO.dischargeTo = "" + sqlReader[10].ToString();
+                        DischargeBO.coveringNote = "" + sqlReader[11].ToString();
+                        DischargeBO.endNote = "" + sqlReader[12].ToString();
                         
                     }
                 }
 
-                if (sqlWriter2.HasRows)
+                if (sqlReader2.HasRows)
                 {
-                    while (sqlWriter2.Read())
+                    while (sqlReader2.Read())
                     {
-                        arylst1.Add(sqlWriter2[0].ToString() + ":" + sqlWriter2[1].ToString() + ":" + sqlWriter2[2].ToString());
+                        arylst1.Add(sqlReader2[0].ToString() + ":" + sqlReader2[1].ToString() + ":" + sqlReader2[2].ToString());
                     }
                     
                 }
 
-                if (sqlWriter3.HasRows)
+                if (sqlReader3.HasRows)
                 {
-                    while (sqlWriter3.Read())
+                    while (sqlReader3.Read())
                     {
-                        arylst2.Add(sqlWriter3[0].ToString() + ":" + sqlWriter3[1].ToString() + ":" + sqlWriter3[2].ToString());
+                        arylst2.Add(sqlReader3[0].ToString() + ":" + sqlReader3[1].ToString() + ":" + sqlReader3[2].ToString());
                     }
 
                 }
@@ -568,15 +568,15 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
                 ArrayList aryList1 = new ArrayList();
                 ArrayList aryList2 = new ArrayList();
                 ArrayList mainList = new ArrayList();
 
-                while (sqlWriter.Read())
+                while (sqlReader.Read())
                 {
-                    aryList1.Add(sqlWriter[1].ToString());
-                    aryList2.Add(sqlWriter[0].ToString());
+                    aryList1.Add(sqlReader[1].ToString());
+                    aryList2.Add(sqlReader[0].ToString());
                 }
 
                 mainList.Add(aryList2);
@@ -605,15 +605,15 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
                 ArrayList aryList1 = new ArrayList();
                 ArrayList aryList2 = new ArrayList();
                 ArrayList mainList = new ArrayList();
 
-                while (sqlWriter.Read())
+                while (sqlReader.Read())
                 {
-                    aryList1.Add(sqlWriter[1].ToString());
-                    aryList2.Add(sqlWriter[0].ToString());
+                    aryList1.Add(sqlReader[1].ToString());
+                    aryList2.Add(sqlReader[0].ToString());
                 }
 
                 mainList.Add(aryList2);
@@ -644,19 +644,19 @@ namespace QuadeRo.PatientBAL
             try
             {
 
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
 
-                if (sqlWriter.Read())
+                if (sqlReader.Read())
                 {
 
-                    query = "select uid,utype_id from users where uid = " + sqlWriter[0] + " and password = '" + escapeValue(password) + "';";
+                    query = "select uid,utype_id from users where uid = " + sqlReader[0] + " and password = '" + escapeValue(password) + "';";
 
-                    sqlWriter = oCnn.returnDataReader(query);
-                    if (sqlWriter.Read())
+                    sqlReader = oCnn.returnDataReader(query);
+                    if (sqlReader.Read())
                     {
                         arr[0] = 1;
-                        arr[1] = int.Parse(sqlWriter[0].ToString());
-                        arr[2] = int.Parse(sqlWriter[1].ToString());
+                        arr[1] = int.Parse(sqlReader[0].ToString());
+                        arr[2] = int.Parse(sqlReader[1].ToString());
                     }
                     else
                     {
@@ -692,12 +692,12 @@ namespace QuadeRo.PatientBAL
             try
             {
 
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
 
-                if (sqlWriter.Read())
+                if (sqlReader.Read())
                 {
-                    UserBO.uid = int.Parse(sqlWriter[0].ToString());
-                    UserBO.utype = int.Parse(sqlWriter[1].ToString());
+                    UserBO.uid = int.Parse(sqlReader[0].ToString());
+                    UserBO.utype = int.Parse(sqlReader[1].ToString());
                     return true;
                     
                 }
@@ -725,13 +725,13 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
                 
 
-                if (sqlWriter.Read())
+                if (sqlReader.Read())
                 {
-                    UserBO.securityQuest = sqlWriter[0].ToString();
-                    UserBO.securityAns = sqlWriter[1].ToString();
+                    UserBO.securityQuest = sqlReader[0].ToString();
+                    UserBO.securityAns = sqlReader[1].ToString();
                 }
                 
             }
@@ -752,12 +752,12 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
 
 
-                if (sqlWriter.Read())
+                if (sqlReader.Read())
                 {
-                    return sqlWriter[0].ToString();
+                    return sqlReader[0].ToString();
                 }
                 else
                     return "";
@@ -784,12 +784,12 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                if (sqlWriter.HasRows)
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
+                if (sqlReader.HasRows)
                 {
-                    while (sqlWriter.Read())
+                    while (sqlReader.Read())
                     {
-                        al.Add(sqlWriter[0].ToString() + ":" + sqlWriter[1].ToString().Split('-').GetValue(1) + "-" + sqlWriter[1].ToString().Split('-').GetValue(2) + ":" + sqlWriter[2].ToString());
+                        al.Add(sqlReader[0].ToString() + ":" + sqlReader[1].ToString().Split('-').GetValue(1) + "-" + sqlReader[1].ToString().Split('-').GetValue(2) + ":" + sqlReader[2].ToString());
                     }
                 }
                 else
@@ -847,11 +847,11 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                if (sqlWriter.Read())
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
+                if (sqlReader.Read())
                 {
-                    aryList.Add(sqlWriter[0].ToString());
-                    aryList.Add(sqlWriter[1].ToString());
+                    aryList.Add(sqlReader[0].ToString());
+                    aryList.Add(sqlReader[1].ToString());
                 }
                 else
                     aryList.Add("none");
@@ -876,29 +876,29 @@ namespace QuadeRo.PatientBAL
             string query3 = "select username,password from users where uid = 2";
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                SQLiteDataReader sqlWriter2 = oCnn.returnDataReader(query2);
-                SQLiteDataReader sqlWriter3 = oCnn.returnDataReader(query3);
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
+                SQLiteDataReader sqlReader2 = oCnn.returnDataReader(query2);
+                SQLiteDataReader sqlReader3 = oCnn.returnDataReader(query3);
 
-                while (sqlWriter.Read())
+                while (sqlReader.Read())
                 {
-                    UserBO.clinicName = sqlWriter[0].ToString();
-                    UserBO.clinicAddress = sqlWriter[1].ToString();
+                    UserBO.clinicName = sqlReader[0].ToString();
+                    UserBO.clinicAddress = sqlReader[1].ToString();
                 }
 
-                while (sqlWriter2.Read())
+                while (sqlReader2.Read())
                 {
-                    UserBO.username = sqlWriter2[0].ToString();
-                    UserBO.password = sqlWriter2[1].ToString();
-                    UserBO.name = sqlWriter2[2].ToString();
-                    UserBO.securityQuest = sqlWriter2[3].ToString();
-                    UserBO.securityAns = sqlWriter2[4].ToString();
+                    UserBO.username = sqlReader2[0].ToString();
+                    UserBO.password = sqlReader2[1].ToString();
+                    UserBO.name = sqlReader2[2].ToString();
+                    UserBO.securityQuest = sqlReader2[3].ToString();
+                    UserBO.securityAns = sqlReader2[4].ToString();
                     
                 }
 
-                while (sqlWriter3.Read())
+                while (sqlReader3.Read())
                 {
-                    UserBO.licence = sqlWriter3[1].ToString();
+                    UserBO.licence = sqlReader3[1].ToString();
                 }
             }
             catch (Exception exc)
@@ -1112,10 +1112,10 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                while (sqlWriter.Read())
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
+                while (sqlReader.Read())
                 {
-                    alist.Add(sqlWriter[0].ToString() + "," + sqlWriter[1].ToString() + "," + sqlWriter[2].ToString() + "," + sqlWriter[3].ToString());
+                    alist.Add(sqlReader[0].ToString() + "," + sqlReader[1].ToString() + "," + sqlReader[2].ToString() + "," + sqlReader[3].ToString());
                 }
                 return alist;
             }
@@ -1137,9 +1137,9 @@ namespace QuadeRo.PatientBAL
 
             try
             {
-                SQLiteDataReader sqlWriter = oCnn.returnDataReader(query);
-                sqlWriter.Read();
-                return sqlWriter[0].ToString();
+                SQLiteDataReader sqlReader = oCnn.returnDataReader(query);
+                sqlReader.Read();
+                return sqlReader[0].ToString();
             
             }
             catch (Exception exc)
